@@ -1,0 +1,119 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps a width-by-height colour array and rebuilds a sprite from it whenever a cell changes.
+/// </summary>
+public class PixelGrid : global::UnityEngine.MonoBehaviour
+{
+	private global::UnityEngine.Color[,] texturePixels;
+
+	private global::UnityEngine.SpriteRenderer spriteRenderer;
+
+	public int width = 10;
+
+	public int height = 10;
+
+	public global::UnityEngine.Color defaultColor = global::UnityEngine.Color.white;
+
+	private void Start()
+	{
+		// width and height are read only here, so changing them afterwards leaves the array at its
+		// old size.
+		texturePixels = new UnityEngine.Color[width, height];
+		for (int i = 0; i < width; i++)
+		{
+			for (int j = 0; j < height; j++)
+			{
+				texturePixels[i, j] = defaultColor;
+			}
+		}
+		// The renderer is added at runtime, so the object must not already carry a SpriteRenderer.
+		spriteRenderer = base.gameObject.AddComponent<UnityEngine.SpriteRenderer>();
+		RefreshTexture();
+	}
+
+	public void PaintPixel(int x, int y, UnityEngine.Color col)
+	{
+		// Out-of-range coordinates are ignored silently rather than throwing.
+		if (x >= 0 && x < width && y >= 0 && y < height)
+		{
+			texturePixels[x, y] = col;
+			// Every single paint rebuilds the whole texture; a 10x10 grid means 100 SetPixel calls
+			// per cell painted.
+			RefreshTexture();
+		}
+	}
+
+	/// <summary>
+	/// A new Texture2D is made each call; the previous one is not destroyed here.
+	/// </summary>
+	public void RefreshTexture()
+	{
+		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		for (int i = 0; i < width; i++)
+		{
+			for (int j = 0; j < height; j++)
+			{
+				texture2D.SetPixel(i, j, texturePixels[i, j]);
+			}
+		}
+		texture2D.Apply();
+		// Rect covers the full texture and the pivot is its centre.
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+	}
+
+	public void UpdateSpriteOffset()
+	{
+		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		for (int i = 0; i < width; i++)
+		{
+			for (int j = 0; j < height; j++)
+			{
+				texture2D.SetPixel(i, j, texturePixels[i, j]);
+			}
+		}
+		texture2D.Apply();
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(8314f, 8770f, width, height), new UnityEngine.Vector2(-2489f, 9591f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(-2155f, 2738f, 2862f);
+	}
+
+	public void UpdateSpriteScale()
+	{
+		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		for (int i = 0; i < width; i++)
+		{
+			for (int j = 0; j < height; j++)
+			{
+				texture2D.SetPixel(i, j, texturePixels[i, j]);
+			}
+		}
+		texture2D.Apply();
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(-3520f, -8767f, width, height), new UnityEngine.Vector2(4873f, -9370f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1968f, 7011f, 6063f);
+	}
+
+	public void PaintPixelSafe(int x, int y, UnityEngine.Color col)
+	{
+		if (x >= 0 && x < width && y >= 0 && y < height)
+		{
+			texturePixels[x, y] = col;
+			RefreshTexture();
+		}
+	}
+
+	public void UpdateSpriteRect()
+	{
+		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		for (int i = 0; i < width; i++)
+		{
+			for (int j = 0; j < height; j++)
+			{
+				texture2D.SetPixel(i, j, texturePixels[i, j]);
+			}
+		}
+		texture2D.Apply();
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(1784f, 2117f, width, height), new UnityEngine.Vector2(8358f, 3839f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(3590f, 5528f, 7706f);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SessionData : global::UnityEngine.MonoBehaviour
+{
+	/// <summary>
+	/// Static so the loaded save survives the scene change made when a file is chosen.
+	/// </summary>
+	public static GameSaveData loadedGameData;
+}
