@@ -723,7 +723,7 @@ public class NationPainter : MonoBehaviour
 
             // Selecting by right click is ignored while uniting, so the nations chosen for the
             // merge stay in place.
-            if (Input.GetMouseButtonDown(1) && card.nextTurn && !isUniting)
+            if (Input.GetMouseButtonDown(1) && card.nextTurn && !card.isUniting)
             {
                 if (tilemap.HasTile(tilePos) && tileMan.tileDataDict.TryGetValue(tilePos, out TileData tile))
                 {

@@ -138,6 +138,11 @@ namespace UnityEngine
             return components.Find(c => type.IsInstanceOfType(c));
         }
 
+        public T[] GetComponents<T>() where T : Component
+        {
+            return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray();
+        }
+
         public T GetComponentInChildren<T>() where T : Component
         {
             T found = GetComponent<T>();

@@ -17,6 +17,11 @@ namespace UnityEngine
         public static Action<string> BuildScene;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
+
+        /// <summary>
+        /// Host: every object of the running scene.
+        /// </summary>
+        public static IReadOnlyList<GameObject> sceneObjects => objects;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static bool building;
