@@ -21,16 +21,18 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            GameObject copy = Clone(original);
+            GameObject copy = Clone((GameObject)(Object)original);
             copy.transform.SetParent(parent, false);
-            return Result<T>(copy, original);
+            PlayerLoop.Awaken(copy);
+            return (T)(Object)copy;
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Clone(original);
+            GameObject copy = Clone((GameObject)(Object)original);
             copy.transform.position = position;
-            return Result<T>(copy, original);
+            PlayerLoop.Awaken(copy);
+            return (T)(Object)copy;
         }
 
         /// <summary>
@@ -44,9 +46,11 @@ namespace UnityEngine
             }
         }
 
-        private static GameObject Clone(Object original)
+        /// <summary>
+        /// Copies a GameObject with its children and components, as Unity instantiates a prefab.
+        /// </summary>
+        private static GameObject Clone(GameObject source)
         {
-            GameObject source = original is Component c ? c.gameObject : (GameObject)original;
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = source.CloneTree(null, map);
             // References that point inside the copied hierarchy are pointed at the copies.
@@ -67,13 +71,7 @@ namespace UnityEngine
                     }
                 }
             }
-            PlayerLoop.Awaken(copy);
             return copy;
-        }
-
-        private static T Result<T>(GameObject copy, Object original) where T : Object
-        {
-            return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
         }
     }
 
@@ -89,10 +87,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelf_;
 
         public bool activeInHierarchy => activeSelf_ && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -282,7 +276,5 @@ namespace UnityEngine
         {
             return new List<Transform>(children).GetEnumerator();
         }
-
-        internal List<Transform> Children => children;
     }
 }

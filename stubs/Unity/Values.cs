@@ -59,8 +59,6 @@ namespace UnityEngine
         public override bool Equals(object obj) => obj is Vector3Int other && Equals(other);
 
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-
-        public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
     }
 
     public struct Quaternion
