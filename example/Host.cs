@@ -153,7 +153,7 @@ public static class Host
 
     private static Component Find(string typeName)
     {
-        return Components<Component>().FirstOrDefault(c => c.GetType().Name == typeName) ?? throw new InvalidOperationException("no " + typeName + " in this scene");
+        return Components<Component>().Where(c => c.GetType().Name == typeName).OrderBy(c => !c.gameObject.activeInHierarchy).FirstOrDefault() ?? throw new InvalidOperationException("no " + typeName + " in this scene");
     }
 
     private static T[] Components<T>() where T : Component

@@ -123,16 +123,17 @@ public class MenuTests : Play
     [Fact]
     public void NameTagToggleHidesAndShowsTheCityTag()
     {
-        Do("call MainMenuController.loadBrit", "frames 1");
-        GameObject city = Object.Instantiate(Map.city, new Vector3(2f, 2f, 0f), Quaternion.identity);
-        NameTagToggle toggle = city.GetComponent<NameTagToggle>();
-        toggle.ShowName();
-        Do("frames 1");
-        Assert.False(city.transform.Find("Canvas").gameObject.activeSelf);
-        Assert.True(Map.city.transform.Find("Canvas").gameObject.activeSelf);
-        toggle.ShowName();
-        Do("frames 1");
-        Assert.True(city.transform.Find("Canvas").gameObject.activeSelf);
+        TwoNations(false);
+        Click(1, 1, 1);
+        Deck(StringTable.BuildCastleCard());
+        Do("key Space");
+        Click(0, 2, 2);
+        Do("set MapController.cityNameInput.text Rome", "call MapController.NameCity");
+        Assert.Contains("City Name: Rome", Host.Show());
+        Do("call NameTagToggle.ShowName", "frames 1");
+        Assert.DoesNotContain("City Name: Rome", Host.Show());
+        Do("call NameTagToggle.ShowName", "frames 1");
+        Assert.Contains("City Name: Rome", Host.Show());
     }
 
     [Fact]

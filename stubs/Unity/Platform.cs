@@ -117,7 +117,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity3d");
 
         public static bool quitRequested { get; private set; }
 
