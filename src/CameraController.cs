@@ -25,22 +25,21 @@ public class CameraController : MonoBehaviour
             // scroll step.
             Camera.main.orthographicSize -= scrollInput * scrollSpeed;
 
-            // A size below 1 snaps back to 2, not to 1, so the zoom floor lands slightly wider
-            // than the limit.
-            if (Camera.main.orthographicSize < 1f)
-            {
-                Camera.main.orthographicSize = 2f;
-            }
-
             if (Input.GetKeyDown(KeyCode.Equals))
             {
-                // The key steps are not clamped, so = can push the size to zero or below until the
-                // next frame's check resets it to 2.
                 Camera.main.orthographicSize -= 10f;
             }
             if (Input.GetKeyDown(KeyCode.Minus))
             {
                 Camera.main.orthographicSize += 10f;
+            }
+
+            // A size below 1 snaps back to 2, not to 1, so the zoom floor lands slightly wider
+            // than the limit. It runs after the key steps, so = cannot leave the size at zero or
+            // below for a frame.
+            if (Camera.main.orthographicSize < 1f)
+            {
+                Camera.main.orthographicSize = 2f;
             }
 
             if (Input.GetMouseButtonDown(2))

@@ -104,7 +104,13 @@ public class MapController : MonoBehaviour
     public void Update()
     {
         // Protection is rebuilt every frame from fortLocations. Each fort guards the tiles of
-        // whichever kingdom currently owns the fort's own tile.
+        // whichever kingdom currently owns the fort's own tile. Clearing every tile once, before
+        // any fort, lets tiles that changed owner lose protection while overlapping forts of two
+        // kingdoms each keep their own.
+        foreach (TileData tileData in tileDataDict.Values)
+        {
+            tileData.isProtected = false; // revert all back before reasigning in case of a reset or change in boarders
+        }
         foreach (var fortLocation in fortLocations)
         {
             // A fort tile with no entry gets a fresh TileData, so it protects with that object's
@@ -132,11 +138,6 @@ public class MapController : MonoBehaviour
         {
             if (tileDataDict.TryGetValue(pos, out TileData tileData))
             {
-                // Clearing before setting lets tiles that changed owner lose protection. When two
-                // forts' discs overlap, the fort processed later in fortLocations decides the
-                // shared tiles.
-                tileData.isProtected = false; // revert all back before reasigning in case of a reset or change in boarders
-
                 if (tileData.kingdomIndex == kingdomIndex)
                 {
                     tileData.isProtected = true; // Mark tile as protected only for the correct kingdom
@@ -358,7 +359,7 @@ public class MapController : MonoBehaviour
         card.isBuilt = true; // disables the build forts card until unlocked again
         
         // Keeping the handle lets the next PlaceCity stop this coroutine.
-        brush.currCoroutine = StartCoroutine(brush.HandleSelectionRoutine());
+        brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
     }
 
     /**

@@ -386,6 +386,7 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 	{
 		loadMenu.SetActive(value: false);
 		saveMenu.SetActive(value: false);
+		weightMenu.SetActive(value: false);
 		exitMenu.SetActive(value: true);
 	}
 

@@ -204,7 +204,7 @@ public class NationGame : MonoBehaviour
                     // isUniting blocks further draws, and nextTurn is left unchanged on this path.
                     isUniting = true;
                     cardText.text = StringTable.gdw();
-                    brush.currCoroutine = StartCoroutine(brush.HandleSelectionRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
                     brush.uniteButton.SetActive(true);
                 }
                 else
@@ -250,7 +250,8 @@ public class NationGame : MonoBehaviour
                             .Count)];
                 // Clears the selection and restarts nation selection after the leader is replaced.
                 brush.selectedNation = 0;
-                brush.currCoroutine = StartCoroutine(brush.HandleSelectionRoutine());
+                brush.nationSelected = false;
+                brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
             }
             // nextTurn stays false until ApplyBasicCardEffects sees isBuilt and sets it again.
             if (card.cardName == StringTable.r())
@@ -258,7 +259,7 @@ public class NationGame : MonoBehaviour
                 cardText.text = StringTable.gdy();
                 nextTurn = false;
                 brush.currCoroutine =
-                    StartCoroutine(brush.ClaimTilesRoutine());
+                    brush.StartCoroutine(brush.ClaimTilesRoutine());
             }
         }
     }
@@ -568,7 +569,7 @@ public class NationGame : MonoBehaviour
             {
                 isUniting = true;
                 cardText.text = StringTable.gdw();
-                brush.currCoroutine = StartCoroutine(brush.HandleSelectionRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
                 // Once hasUnited is set, the unite button stays hidden, so one turn allows only
                 // one unification.
                 if (hasUnited == false)
@@ -605,14 +606,14 @@ public class NationGame : MonoBehaviour
             if (isBuilt == true)
             {
                 nextTurn = true;
-                brush.currCoroutine = StartCoroutine(brush.HandleSelectionRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
             }
             if (isBuilt == false)
             {
                 cardText.text = StringTable.gdy();
                 nextTurn = false;
                 brush.currCoroutine =
-                    StartCoroutine(brush.ClaimTilesRoutine());
+                    brush.StartCoroutine(brush.ClaimTilesRoutine());
             }
         }
     }

@@ -563,8 +563,7 @@ public class NationPainter : MonoBehaviour
     }
 
     /// <summary>
-    /// The leader name is stored under the nation index, not under the tile's leaderIndex used when
-    /// the inspector was filled.
+    /// The leader name is stored under the nation index, the one the inspector shows.
     /// </summary>
     public void ConfirmLeaderName()
     {
@@ -694,9 +693,9 @@ public class NationPainter : MonoBehaviour
                         }
                         inspectorName.text = tileMan.kingdomNames[pickedNation];
                         inspectorOrigin.text = StringTable.ghb() + tileMan.originNames[selectedOrigin];
-                        // The leader name is indexed by the tile's leaderIndex, while traits are
-                        // indexed by the nation.
-                        inspectorLeader.text = StringTable.ghc() + tileMan.leaderNames[pickedLeader];
+                        // The leader name and the traits are indexed by the nation, as the leader
+                        // editors store them.
+                        inspectorLeader.text = StringTable.ghc() + tileMan.leaderNames[pickedNation];
 
                         traitText.text = StringTable.ghd() + tileMan.leaderTraits[pickedNation] + StringTable.ghe() + tileMan.terrainTraits[pickedNation];
 
@@ -709,6 +708,7 @@ public class NationPainter : MonoBehaviour
                         inspectorObject.SetActive(false);
 
 
+                        isEditingName = false;
                         inspectorName.gameObject.SetActive(true);
                         editNameInput.gameObject.SetActive(false);
 

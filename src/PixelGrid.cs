@@ -45,7 +45,7 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new Texture2D is made each call; the previous one is not destroyed here.
+	/// A new Texture2D is made each call; the previous sprite and its texture are destroyed here.
 	/// </summary>
 	public void RefreshTexture()
 	{
@@ -58,6 +58,12 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
+		// Unity does not collect textures and sprites made at runtime, so the old ones go here.
+		if (spriteRenderer.sprite != null)
+		{
+			Destroy(spriteRenderer.sprite.texture);
+			Destroy(spriteRenderer.sprite);
+		}
 		// Rect covers the full texture and the pivot is its centre.
 		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
 		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
@@ -74,8 +80,8 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(8314f, 8770f, width, height), new UnityEngine.Vector2(-2489f, 9591f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(-2155f, 2738f, 2862f);
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 	}
 
 	public void UpdateSpriteScale()
@@ -89,8 +95,8 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(-3520f, -8767f, width, height), new UnityEngine.Vector2(4873f, -9370f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1968f, 7011f, 6063f);
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 	}
 
 	public void PaintPixelSafe(int x, int y, UnityEngine.Color col)
@@ -113,7 +119,7 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(1784f, 2117f, width, height), new UnityEngine.Vector2(8358f, 3839f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(3590f, 5528f, 7706f);
+		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 	}
 }

@@ -147,5 +147,14 @@ public class MenuTests : Play
         Texture2D texture = gridObject.GetComponent<SpriteRenderer>().sprite.texture;
         Assert.Equal(Color.cyan, texture.GetPixel(2, 3));
         Assert.Equal(Color.white, texture.GetPixel(9, 3));
+        grid.PaintPixelSafe(2, 4, Color.cyan);
+        Do("frames 1");
+        Assert.True(texture.destroyed);
+        foreach (System.Action update in new System.Action[] { grid.UpdateSpriteOffset, grid.UpdateSpriteScale, grid.UpdateSpriteRect })
+        {
+            update();
+            Assert.Equal(Color.cyan, gridObject.GetComponent<SpriteRenderer>().sprite.texture.GetPixel(2, 4));
+            Assert.Equal(new Vector3(1f, 1f, 1f), gridObject.transform.localScale);
+        }
     }
 }

@@ -107,7 +107,10 @@ public class TurnTests : Play
         Click(1, 1, 1);
         Game.leaderName = new List<string> { "Gareth" };
         Deck(StringTable.NewLeaderCard());
-        Do("key Space", "frames 1");
+        Game.Draw();
+        Game.Draw();
+        Assert.Equal(1, Game.turnCount);
+        Do("frames 1");
         Assert.Equal("Gareth", Map.leaderNames[Brush.pickedLeader]);
         Assert.Equal(0, Brush.selectedNation);
         Assert.Equal(StringTable.bl(), Game.cardText.text);
@@ -124,6 +127,7 @@ public class TurnTests : Play
         Assert.False(Map.nameCity.activeSelf);
         Click(0, 2, 2);
         Assert.True(Map.nameCity.activeSelf);
+        Click(0, 4, 4);
         Assert.Equal(new[] { new Vector3Int(2, 2, 0) }, Map.fortLocations);
         Do("set MapController.cityNameInput.text Rome", "call MapController.NameCity");
         GameObject city = ((Transform)Map.markers.transform.Cast<object>().Single()).gameObject;
@@ -145,6 +149,13 @@ public class TurnTests : Play
         Do("call NationPainter.editNationNameButton", "set NationPainter.editNameInput.text Westria", "call NationPainter.editNationNameButton");
         Assert.Equal("Westria", Map.kingdomNames[1]);
         Assert.Equal("Westria", Brush.inspectorName.text);
+        Do("call NationPainter.editNationNameButton");
+        Click(0, 4, 4);
+        Click(0, 1, 1);
+        Do("call NationPainter.editNationNameButton");
+        Assert.Equal("Westria", Map.kingdomNames[1]);
+        Assert.Equal("Westria", Brush.editNameInput.text);
+        Do("call NationPainter.editNationNameButton");
         Do("call NationPainter.editLeaderButton", "set NationPainter.editLeaderInput.text Olaf", "call MenuController.startLeadering",
             "call MenuController.stopMove", "key Return");
         Assert.Equal("Olaf", Map.leaderNames[1]);
@@ -181,6 +192,11 @@ public class TurnTests : Play
         Tile(1, 1).kingdomIndex = 2;
         Do("frames 1");
         Assert.False(Tile(2, 3).isProtected);
+        Assert.True(Tile(9, 1).isProtected);
+        Tile(1, 1).kingdomIndex = 1;
+        Map.fortLocations.Add(new Vector3Int(9, 1, 0));
+        Do("frames 1");
+        Assert.True(Tile(2, 3).isProtected);
         Assert.True(Tile(9, 1).isProtected);
     }
 

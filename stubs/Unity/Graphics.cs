@@ -55,8 +55,16 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
 
+        /// <summary>
+        /// As in Unity, a rect that does not lie inside the texture makes no sprite.
+        /// </summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
+            if (rect.x < 0 || rect.y < 0 || rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
+            {
+                Debug.LogWarning("Could not create a sprite: its rect lies outside the texture.");
+                return null;
+            }
             return new Sprite { texture = texture };
         }
     }

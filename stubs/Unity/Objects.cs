@@ -232,9 +232,12 @@ namespace UnityEngine
             return coroutine;
         }
 
+        /// <summary>
+        /// As in Unity, only a routine that this behaviour started is stopped.
+        /// </summary>
         public void StopCoroutine(Coroutine routine)
         {
-            if (routine != null)
+            if (routine != null && routine.owner == this)
             {
                 routine.done = true;
             }

@@ -168,6 +168,7 @@ namespace UnityEngine
 
         private static void Remove(Object obj)
         {
+            obj.destroyed = true;
             if (obj is GameObject gameObject)
             {
                 foreach (Transform child in gameObject.transform)
