@@ -176,7 +176,6 @@ namespace UnityEngine
                     Remove(child.gameObject);
                 }
                 gameObject.transform.SetParent(null, true);
-                gameObject.destroyed = true;
                 objects.Remove(gameObject);
                 foreach (Component component in gameObject.components)
                 {
@@ -185,7 +184,6 @@ namespace UnityEngine
             }
             else if (obj is Component component)
             {
-                component.destroyed = true;
                 component.gameObject.components.Remove(component);
             }
         }
