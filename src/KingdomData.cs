@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>
 /// Holds nation names and border colours as two lists, presumably paired by index.
 /// </summary>
-public class KingdomData : global::UnityEngine.MonoBehaviour
+public class KingdomData : MonoBehaviour
 {
 	public List<string> kingdoms;
 
-	public List<global::UnityEngine.Color> borders;
+	public List<Color> borders;
 }

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Main menu: switches between main, new-game and load panels and opens scenario scenes by name.
 /// </summary>
-public class MainMenuController : global::UnityEngine.MonoBehaviour
+public class MainMenuController : MonoBehaviour
 {
 	public GameObject newGamePanel;
 	public GameObject loadGamePanel;
@@ -34,8 +34,8 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 	public void loadGames()
 	{
 		// Hide and show happen together so only one panel is visible.
-		mainMenuPanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: true);
+		mainMenuPanel.SetActive(false);
+		loadGamePanel.SetActive(true);
 	}
 
 	public void QuitToDesktop()
@@ -48,9 +48,9 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 	/// </summary>
 	public void ReturnToMenuPanels()
 	{
-		mainMenuPanel.SetActive(value: true);
-		newGamePanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: false);
+		mainMenuPanel.SetActive(true);
+		newGamePanel.SetActive(false);
+		loadGamePanel.SetActive(false);
 	}
 
 	public void LoadEasternScene()
@@ -60,8 +60,8 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void OpenLoadGamePanel()
 	{
-		mainMenuPanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: true);
+		mainMenuPanel.SetActive(false);
+		loadGamePanel.SetActive(true);
 	}
 
 	public void LoadNorthScene()
@@ -81,17 +81,17 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void Back()
 	{
-		mainMenuPanel.SetActive(value: true);
-		newGamePanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: false);
+		mainMenuPanel.SetActive(true);
+		newGamePanel.SetActive(false);
+		loadGamePanel.SetActive(false);
 	}
 
 	public void newGame()
 	{
 		// The load panel is left as is; it is expected to be hidden already when this is reached
 		// from the main panel.
-		newGamePanel.SetActive(value: true);
-		mainMenuPanel.SetActive(value: false);
+		newGamePanel.SetActive(true);
+		mainMenuPanel.SetActive(false);
 	}
 
 	public void LoadLeaderScene()
@@ -101,9 +101,9 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void ShowMainPanelOnly()
 	{
-		mainMenuPanel.SetActive(value: true);
-		newGamePanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: false);
+		mainMenuPanel.SetActive(true);
+		newGamePanel.SetActive(false);
+		loadGamePanel.SetActive(false);
 	}
 
 	public void loadCar()
@@ -113,9 +113,9 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void ResetToMainPanel()
 	{
-		mainMenuPanel.SetActive(value: true);
-		newGamePanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: false);
+		mainMenuPanel.SetActive(true);
+		newGamePanel.SetActive(false);
+		loadGamePanel.SetActive(false);
 	}
 
 	public void QuitGameNow()
@@ -130,9 +130,9 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void RestoreMainPanel()
 	{
-		mainMenuPanel.SetActive(value: true);
-		newGamePanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: false);
+		mainMenuPanel.SetActive(true);
+		newGamePanel.SetActive(false);
+		loadGamePanel.SetActive(false);
 	}
 
 	public void loadBrit()
@@ -178,7 +178,7 @@ public class MainMenuController : global::UnityEngine.MonoBehaviour
 
 	public void OpenLoadGameView()
 	{
-		mainMenuPanel.SetActive(value: false);
-		loadGamePanel.SetActive(value: true);
+		mainMenuPanel.SetActive(false);
+		loadGamePanel.SetActive(true);
 	}
 }

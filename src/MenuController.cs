@@ -6,26 +6,26 @@ using UnityEngine.SceneManagement;
 /// Pause-menu controller: Escape toggles the overlay, panel buttons swap which sub-panel shows, and
 /// Enter commits whichever typed-name edits are flagged.
 /// </summary>
-public class MenuController : global::UnityEngine.MonoBehaviour
+public class MenuController : MonoBehaviour
 {
 	/// <summary>
 	/// Starts true, so the overlay is shown on the first frame until something clears it.
 	/// </summary>
 	public bool hitEscape = true;
 
-	public global::UnityEngine.GameObject exitObject;
+	public GameObject exitObject;
 
-	public global::UnityEngine.GameObject exitMenu;
+	public GameObject exitMenu;
 
-	public global::UnityEngine.GameObject saveMenu;
+	public GameObject saveMenu;
 
-	public global::UnityEngine.GameObject loadMenu;
+	public GameObject loadMenu;
 
-	public global::UnityEngine.GameObject weightMenu;
+	public GameObject weightMenu;
 
-	public global::SaveLoadMenu load;
+	public SaveLoadMenu load;
 
-	public global::CameraController cam;
+	public CameraController cam;
 
 	public bool isTyping;
 
@@ -39,18 +39,18 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public bool isCitying;
 
-	public global::NationGame card;
+	public NationGame card;
 
-	public global::NationPainter brush;
+	public NationPainter brush;
 
-	public global::GameSaver save;
+	public GameSaver save;
 
-	public global::MapController tileMan;
+	public MapController tileMan;
 
 	public void ShowSaveMenu()
 	{
-		saveMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		saveMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void MainMenu()
@@ -98,8 +98,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 		// The list is rebuilt before the panel appears so files saved since the last refresh are
 		// shown.
 		load.RefreshLoadList();
-		loadMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		loadMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void Exit()
@@ -114,8 +114,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void Save()
 	{
-		saveMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		saveMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void Resume()
@@ -137,17 +137,17 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 		}
 		if (hitEscape)
 		{
-			exitObject.SetActive(value: true);
+			exitObject.SetActive(true);
 		}
 		else
 		{
 			// Closing the overlay also resets it to the exit panel with every sub-panel hidden, so
 			// the next open never resumes on save, load or weights.
-			exitObject.SetActive(value: false);
-			exitMenu.SetActive(value: true);
-			saveMenu.SetActive(value: false);
-			loadMenu.SetActive(value: false);
-			weightMenu.SetActive(value: false);
+			exitObject.SetActive(false);
+			exitMenu.SetActive(true);
+			saveMenu.SetActive(false);
+			loadMenu.SetActive(false);
+			weightMenu.SetActive(false);
 		}
 		// Enter does nothing unless a text field has set isTyping; typing Enter elsewhere never
 		// commits a name.
@@ -256,14 +256,14 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void ShowWeightMenu()
 	{
-		weightMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		weightMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void OpenWeightMenu()
 	{
-		weightMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		weightMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void ClearCreating()
@@ -274,8 +274,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 	public void Load()
 	{
 		load.RefreshLoadList();
-		loadMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		loadMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void DisableTyping()
@@ -305,8 +305,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void ShowSaveScreen()
 	{
-		saveMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		saveMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void ResumeGame()
@@ -321,8 +321,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void ShowSaveOverlay()
 	{
-		saveMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		saveMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void CancelCityNaming()
@@ -353,8 +353,8 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 	public void ShowLoadScreen()
 	{
 		load.RefreshLoadList();
-		loadMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		loadMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void CancelRenameEdit()
@@ -384,10 +384,10 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void Back()
 	{
-		loadMenu.SetActive(value: false);
-		saveMenu.SetActive(value: false);
-		weightMenu.SetActive(value: false);
-		exitMenu.SetActive(value: true);
+		loadMenu.SetActive(false);
+		saveMenu.SetActive(false);
+		weightMenu.SetActive(false);
+		exitMenu.SetActive(true);
 	}
 
 	public void CloseEscapeMenu()
@@ -430,22 +430,22 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void ShowWeights()
 	{
-		weightMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		weightMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void ShowLoadPanel()
 	{
 		load.RefreshLoadList();
-		loadMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		loadMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void ShowLoadOverlay()
 	{
 		load.RefreshLoadList();
-		loadMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		loadMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void stopCitying()
@@ -455,14 +455,14 @@ public class MenuController : global::UnityEngine.MonoBehaviour
 
 	public void Weights()
 	{
-		weightMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		weightMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void DisplayWeightMenu()
 	{
-		weightMenu.SetActive(value: true);
-		exitMenu.SetActive(value: false);
+		weightMenu.SetActive(true);
+		exitMenu.SetActive(false);
 	}
 
 	public void LoadCampaignScene()

@@ -3,23 +3,23 @@ using UnityEngine;
 /// <summary>
 /// Keeps a width-by-height colour array and rebuilds a sprite from it whenever a cell changes.
 /// </summary>
-public class PixelGrid : global::UnityEngine.MonoBehaviour
+public class PixelGrid : MonoBehaviour
 {
-	private global::UnityEngine.Color[,] texturePixels;
+	private Color[,] texturePixels;
 
-	private global::UnityEngine.SpriteRenderer spriteRenderer;
+	private SpriteRenderer spriteRenderer;
 
 	public int width = 10;
 
 	public int height = 10;
 
-	public global::UnityEngine.Color defaultColor = global::UnityEngine.Color.white;
+	public Color defaultColor = Color.white;
 
 	private void Start()
 	{
 		// width and height are read only here, so changing them afterwards leaves the array at its
 		// old size.
-		texturePixels = new UnityEngine.Color[width, height];
+		texturePixels = new Color[width, height];
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
@@ -28,11 +28,11 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		// The renderer is added at runtime, so the object must not already carry a SpriteRenderer.
-		spriteRenderer = base.gameObject.AddComponent<UnityEngine.SpriteRenderer>();
+		spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
 		RefreshTexture();
 	}
 
-	public void PaintPixel(int x, int y, UnityEngine.Color col)
+	public void PaintPixel(int x, int y, Color col)
 	{
 		// Out-of-range coordinates are ignored silently rather than throwing.
 		if (x >= 0 && x < width && y >= 0 && y < height)
@@ -49,7 +49,7 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 	/// </summary>
 	public void RefreshTexture()
 	{
-		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		Texture2D texture2D = new Texture2D(width, height);
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
@@ -65,13 +65,13 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			Destroy(spriteRenderer.sprite);
 		}
 		// Rect covers the full texture and the pivot is its centre.
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+		spriteRenderer.sprite = Sprite.Create(texture2D, new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void UpdateSpriteOffset()
 	{
-		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		Texture2D texture2D = new Texture2D(width, height);
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
@@ -80,13 +80,13 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+		spriteRenderer.sprite = Sprite.Create(texture2D, new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void UpdateSpriteScale()
 	{
-		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		Texture2D texture2D = new Texture2D(width, height);
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
@@ -95,11 +95,11 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+		spriteRenderer.sprite = Sprite.Create(texture2D, new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
-	public void PaintPixelSafe(int x, int y, UnityEngine.Color col)
+	public void PaintPixelSafe(int x, int y, Color col)
 	{
 		if (x >= 0 && x < width && y >= 0 && y < height)
 		{
@@ -110,7 +110,7 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 
 	public void UpdateSpriteRect()
 	{
-		UnityEngine.Texture2D texture2D = new UnityEngine.Texture2D(width, height);
+		Texture2D texture2D = new Texture2D(width, height);
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
@@ -119,7 +119,7 @@ public class PixelGrid : global::UnityEngine.MonoBehaviour
 			}
 		}
 		texture2D.Apply();
-		spriteRenderer.sprite = UnityEngine.Sprite.Create(texture2D, new UnityEngine.Rect(0f, 0f, width, height), new UnityEngine.Vector2(0.5f, 0.5f));
-		spriteRenderer.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+		spriteRenderer.sprite = Sprite.Create(texture2D, new Rect(0f, 0f, width, height), new Vector2(0.5f, 0.5f));
+		spriteRenderer.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 }

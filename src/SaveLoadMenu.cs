@@ -9,11 +9,11 @@ using UnityEngine.UI;
 /// Lists save files from the persistent data folder as buttons and loads the chosen one into a new
 /// scene.
 /// </summary>
-public class SaveLoadMenu : global::UnityEngine.MonoBehaviour
+public class SaveLoadMenu : MonoBehaviour
 {
-	public global::UnityEngine.Transform loadPanel;
+	public Transform loadPanel;
 
-	public global::UnityEngine.GameObject loadButton;
+	public GameObject loadButton;
 
 	private string directory;
 
@@ -39,9 +39,9 @@ public class SaveLoadMenu : global::UnityEngine.MonoBehaviour
 		{
 			// Copied into a per-iteration local so each button's listener keeps its own file name.
 			string file = fileName;
-			GameObject gameObject = Object.Instantiate<GameObject>(loadButton, loadPanel);
-			gameObject.GetComponentInChildren<Text>().text = file;
-			gameObject.GetComponent<Button>().onClick.AddListener(delegate
+			GameObject button = Instantiate(loadButton, loadPanel);
+			button.GetComponentInChildren<Text>().text = file;
+			button.GetComponent<Button>().onClick.AddListener(delegate
 			{
 				LoadSaveFile(file);
 			});
@@ -104,9 +104,9 @@ public class SaveLoadMenu : global::UnityEngine.MonoBehaviour
 		foreach (string fileName in GetSaveFileNames())
 		{
 			string file = fileName;
-			GameObject gameObject = Object.Instantiate<GameObject>(loadButton, loadPanel);
-			gameObject.GetComponentInChildren<Text>().text = file;
-			gameObject.GetComponent<Button>().onClick.AddListener(delegate
+			GameObject button = Instantiate(loadButton, loadPanel);
+			button.GetComponentInChildren<Text>().text = file;
+			button.GetComponent<Button>().onClick.AddListener(delegate
 			{
 				LoadSaveFile(file);
 			});
@@ -134,9 +134,9 @@ public class SaveLoadMenu : global::UnityEngine.MonoBehaviour
 		foreach (string fileName in GetSaveFileNames())
 		{
 			string file = fileName;
-			GameObject gameObject = Object.Instantiate<GameObject>(loadButton, loadPanel);
-			gameObject.GetComponentInChildren<Text>().text = file;
-			gameObject.GetComponent<Button>().onClick.AddListener(delegate
+			GameObject button = Instantiate(loadButton, loadPanel);
+			button.GetComponentInChildren<Text>().text = file;
+			button.GetComponent<Button>().onClick.AddListener(delegate
 			{
 				LoadSaveFile(file);
 			});

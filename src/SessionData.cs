@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SessionData : global::UnityEngine.MonoBehaviour
+public class SessionData : MonoBehaviour
 {
 	/// <summary>
 	/// Static so the loaded save survives the scene change made when a file is chosen.
