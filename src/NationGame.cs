@@ -143,9 +143,7 @@ public class NationGame : MonoBehaviour
                 tileCount = tileMan.CountKingdomOwnedTiles(brush.selectedNation);
                 // Adds half of maxPower plus the same tile bonus. With maxPower 10 and 23 tiles
                 // that is 5 + 4 = 9.
-                brush.colorPower +=
-                    brush.maxPower / 2f
-                    + (tileCount / 5);
+                brush.colorPower += brush.maxPower / 2f + (tileCount / 5);
                 brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
             }
             if (card.cardName == StringTable.l())
@@ -156,8 +154,7 @@ public class NationGame : MonoBehaviour
                 tileCount = tileMan.CountKingdomOwnedTiles(brush.selectedNation);
                 // Adds a quarter of maxPower plus the tile bonus. With maxPower 10 and 23 tiles
                 // that is 2.5 + 4 = 6.5.
-                brush.colorPower += brush.maxPower / 4f
-                    + (tileCount / 5);
+                brush.colorPower += brush.maxPower / 4f + (tileCount / 5);
                 brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
             }
             if (card.cardName == StringTable.p())
@@ -189,8 +186,7 @@ public class NationGame : MonoBehaviour
                 isCreated = false;
                 cardText.text = StringTable.gdv();
                 inputName.text = null;
-                NewNationInput.gameObject
-                    .SetActive(true);
+                NewNationInput.gameObject.SetActive(true);
                 nextTurn = false;
                 isSplitting = true;
                 brush.splitNation = brush.selectedNation;
@@ -221,33 +217,9 @@ public class NationGame : MonoBehaviour
             if (card.cardName == StringTable.q())
             {
                 cardText.text = StringTable.gdx();
-                tileMan
-                .leaderNames[
-                    brush
-                        .pickedLeader
-                ] = leaderName[
-                    Random
-                        .Range(0,
-                        leaderName
-                            .Count)];
-                tileMan
-                .leaderTraits[
-                    brush
-                        .pickedLeader
-                ] = leaderTrait[
-                    Random
-                        .Range(0,
-                        leaderTrait
-                            .Count)];
-                tileMan
-                .terrainTraits[
-                    brush
-                        .pickedLeader
-                ] = terrainTrait[
-                    Random
-                        .Range(0,
-                        terrainTrait
-                            .Count)];
+                tileMan.leaderNames[brush.pickedLeader] = leaderName[Random.Range(0, leaderName.Count)];
+                tileMan.leaderTraits[brush.pickedLeader] = leaderTrait[Random.Range(0, leaderTrait.Count)];
+                tileMan.terrainTraits[brush.pickedLeader] = terrainTrait[Random.Range(0, terrainTrait.Count)];
                 // Clears the selection and restarts nation selection after the leader is replaced.
                 brush.selectedNation = 0;
                 brush.nationSelected = false;
@@ -258,8 +230,7 @@ public class NationGame : MonoBehaviour
             {
                 cardText.text = StringTable.gdy();
                 nextTurn = false;
-                brush.currCoroutine =
-                    brush.StartCoroutine(brush.ClaimTilesRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.ClaimTilesRoutine());
             }
         }
     }
@@ -279,16 +250,9 @@ public class NationGame : MonoBehaviour
         }
         if (nextTurn == true)
         {
-            if (
-                brush.nationSelected ==
-                true &&
-                isUniting ==
-                false
-            )
+            if (brush.nationSelected == true && isUniting == false)
             {
-                cardText.text =
-                    StringTable
-                        .bk();
+                cardText.text = StringTable.bk();
             }
             // With no nation selected, the prompt depends on whether the last card was the
             // leader-replacement card.
@@ -316,18 +280,11 @@ public class NationGame : MonoBehaviour
     /// </summary>
     public void NewNation()
     {
-        tileMan.leaderNames
-            .Add(leaderName[Random.Range(0, leaderName.Count)]);
+        tileMan.leaderNames.Add(leaderName[Random.Range(0, leaderName.Count)]);
 
-        tileMan.leaderTraits
-            .Add(
-            leaderTrait[
-                    Random.Range(0,
-                    leaderTrait.Count)]
-            );
+        tileMan.leaderTraits.Add(leaderTrait[Random.Range(0, leaderTrait.Count)]);
 
-        tileMan.terrainTraits
-            .Add(terrainTrait[Random.Range(0, terrainTrait.Count)]);
+        tileMan.terrainTraits.Add(terrainTrait[Random.Range(0, terrainTrait.Count)]);
         // The typed name is stored as given, and the same name can be added more than once.
         tileMan.kingdomNames.Add(inputName.text);
         NewNationInput.gameObject.SetActive(false);
@@ -356,24 +313,15 @@ public class NationGame : MonoBehaviour
             }
             if (cardName == StringTable.n())
             {
-                brush.colorPower
-                    += tileCount / 4;
+                brush.colorPower += tileCount / 4;
             }
             // Split nations use PaintTerritoryRoutine, not PaintWithTraitsRoutine.
             brush.currCoroutine = brush.StartCoroutine(brush.PaintTerritoryRoutine());
         }
         // Selects the newly added nation and leader by taking the last index, which relies on the
         // appends above.
-        brush
-            .pickedLeader = tileMan
-            .leaderNames
-            .Count -
-            1;
-        brush
-            .selectedNation = tileMan
-            .kingdomNames
-            .Count -
-            1;
+        brush.pickedLeader = tileMan.leaderNames.Count - 1;
+        brush.selectedNation = tileMan.kingdomNames.Count - 1;
         // Set last, so Update hides the input and ApplyBasicCardEffects treats the card as
         // resolved only after every list has been updated.
         isCreated = true;
@@ -391,8 +339,7 @@ public class NationGame : MonoBehaviour
         {
             calcWeight += card.weight;
         }
-        float ballRoll =
-            Random.Range(0, calcWeight);
+        float ballRoll = Random.Range(0, calcWeight);
         float score = 0;
         foreach (Card card in allCards)
         {
@@ -419,15 +366,11 @@ public class NationGame : MonoBehaviour
             isSplitting = false;
             cardText.text = StringTable.gdq();
             // The two tests cover every value, so exactly one routine is started.
-            if (brush.colorPower >
-                0
-            )
+            if (brush.colorPower > 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
             }
-            if (brush.colorPower <=
-                0
-            )
+            if (brush.colorPower <= 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
             }
@@ -436,15 +379,11 @@ public class NationGame : MonoBehaviour
         {
             isSplitting = false;
             cardText.text = StringTable.gdr();
-            if (brush.colorPower >
-                0
-            )
+            if (brush.colorPower > 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
             }
-            if (brush.colorPower <=
-                0
-            )
+            if (brush.colorPower <= 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
             }
@@ -453,15 +392,11 @@ public class NationGame : MonoBehaviour
         {
             isSplitting = false;
             cardText.text = StringTable.gds();
-            if (brush.colorPower >
-                0
-            )
+            if (brush.colorPower > 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
             }
-            if (brush.colorPower <=
-                0
-            )
+            if (brush.colorPower <= 0)
             {
                 brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
             }
@@ -479,19 +414,13 @@ public class NationGame : MonoBehaviour
             {
                 NewNationInput.gameObject.SetActive(false);
                 brush.nationSelected = true;
-                if (brush.colorPower >
-                    0
-                )
+                if (brush.colorPower > 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.PaintWithTraitsRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.PaintWithTraitsRoutine());
                 }
-                if (brush.colorPower <=
-                    0
-                )
+                if (brush.colorPower <= 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.HandleSelectionRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
                 }
             }
             isSplitting = false;
@@ -515,19 +444,13 @@ public class NationGame : MonoBehaviour
             {
                 NewNationInput.gameObject.SetActive(false);
                 brush.nationSelected = true;
-                if (brush.colorPower >
-                    0
-                )
+                if (brush.colorPower > 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.PaintTerritoryRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.PaintTerritoryRoutine());
                 }
-                if (brush.colorPower <=
-                    0
-                )
+                if (brush.colorPower <= 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.HandleSelectionRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
                 }
             }
         }
@@ -538,28 +461,20 @@ public class NationGame : MonoBehaviour
             if (isCreated == false)
             {
                 inputName.text = null;
-                NewNationInput.gameObject
-                    .SetActive(true);
+                NewNationInput.gameObject.SetActive(true);
                 brush.splitNation = brush.selectedNation;
             }
             else if (isCreated == true)
             {
-                NewNationInput.gameObject
-                    .SetActive(false);
+                NewNationInput.gameObject.SetActive(false);
                 brush.nationSelected = true;
-                if (brush.colorPower >
-                    0
-                )
+                if (brush.colorPower > 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.PaintTerritoryRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.PaintTerritoryRoutine());
                 }
-                if (brush.colorPower <=
-                    0
-                )
+                if (brush.colorPower <= 0)
                 {
-                    brush.currCoroutine =
-                        brush.StartCoroutine(brush.HandleSelectionRoutine());
+                    brush.currCoroutine = brush.StartCoroutine(brush.HandleSelectionRoutine());
                 }
             }
         }
@@ -612,8 +527,7 @@ public class NationGame : MonoBehaviour
             {
                 cardText.text = StringTable.gdy();
                 nextTurn = false;
-                brush.currCoroutine =
-                    brush.StartCoroutine(brush.ClaimTilesRoutine());
+                brush.currCoroutine = brush.StartCoroutine(brush.ClaimTilesRoutine());
             }
         }
     }
