@@ -12,7 +12,7 @@ public class leaderNames : MonoBehaviour
 	public List<string> leaderName;
 	public leaderNames()
 	{
-		List<string> leaderName = new List<string>();
+		leaderName = new List<string>();
 		leaderName.Add(StringTable.cg());
 		leaderName.Add(StringTable.bo());
 		leaderName.Add(StringTable.bp());
@@ -25,7 +25,5 @@ public class leaderNames : MonoBehaviour
 		leaderName.Add(StringTable.gfy());
 		leaderName.Add(StringTable.gfz());
 		leaderName.Add(StringTable.sh());
-		// The list is built in a local first and assigned at the end.
-		this.leaderName = leaderName;
 	}
 }

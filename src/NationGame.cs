@@ -541,7 +541,7 @@ public class NationGame : MonoBehaviour
         map = SceneManager.GetActiveScene().name;
         if (map == StringTable.bn())
         {
-            List<string> l = new()
+            leaderName = new()
             {
                 StringTable.bo(),
                 StringTable.bp(),
@@ -604,11 +604,10 @@ public class NationGame : MonoBehaviour
                 StringTable.du(),
                 StringTable.dv(),
             };
-            leaderName = l;
         }
         if (map == StringTable.dw())
         {
-            List<string> l = new()
+            leaderName = new()
             {
                 StringTable.dx(),
                 StringTable.dy(),
@@ -756,11 +755,10 @@ public class NationGame : MonoBehaviour
                 StringTable.jd(),
                 StringTable.je(),
             };
-            leaderName = l;
         }
         if (map == StringTable.jf())
         {
-            List<string> l = new()
+            leaderName = new()
             {
                 StringTable.jg(),
                 StringTable.jh(),
@@ -995,11 +993,10 @@ public class NationGame : MonoBehaviour
                 StringTable.rt(),
                 StringTable.ru(),
             };
-            leaderName = l;
         }
         if (map == StringTable.rv())
         {
-            List<string> l = new()
+            leaderName = new()
             {
                 StringTable.rw(),
                 StringTable.rx(),
@@ -1324,11 +1321,10 @@ public class NationGame : MonoBehaviour
                 StringTable.bbc(),
                 StringTable.gz(),
             };
-            leaderName = l;
         }
         if (map == StringTable.bbd())
         {
-            List<string> l = new()
+            leaderName = new()
             {
                 StringTable.bbe(),
                 StringTable.bbf(),
@@ -1401,7 +1397,6 @@ public class NationGame : MonoBehaviour
                 StringTable.bdu(),
                 StringTable.bdv(),
             };
-            leaderName = l;
         }
     }
 }

@@ -171,10 +171,8 @@ public class NationPainter : MonoBehaviour
             // on tiles the selected nation already owns.
             if (Input.GetMouseButton(0) && !card.nextTurn)
             {
-                Vector3Int u = tilemap.WorldToCell(cam.ScreenToWorldPoint(Input.mousePosition));
+                Vector3Int v = tilemap.WorldToCell(cam.ScreenToWorldPoint(Input.mousePosition));
 
-
-                Vector3Int v = new Vector3Int(u.x, u.y, u.z);
 
                 if (tilemap.HasTile(v) && tileMan.tileDataDict.TryGetValue(v, out TileData tile))
                 {
