@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Saves the running game under the typed name, in the folder and with the extension that
-/// SaveLoadMenu reads back. MenuController calls ch() on Enter while isSaving is set.
+/// SaveLoadMenu reads back. MenuController calls SaveGame() on Enter while isSaving is set.
 /// </summary>
 public class GameSaver : MonoBehaviour
 {
@@ -14,7 +14,7 @@ public class GameSaver : MonoBehaviour
     public NationPainter brush;
     public TMP_InputField saveNameInput;
 
-    public void ch()
+    public void SaveGame()
     {
         GameSaveData data = new GameSaveData();
         foreach (var tile in tileMan.tileDataDict)

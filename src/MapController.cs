@@ -36,7 +36,7 @@ public class MapController : MonoBehaviour
     public List<Forts> forts;
 
     // cities
-    private Vector3 input;
+    private Vector3 cityPosition;
     public GameObject mountColor;
     public GameObject city;
     public GameObject markers;
@@ -61,15 +61,15 @@ public class MapController : MonoBehaviour
           
         // CellToWorld gives the cell's corner. Adding half the cell size centres the marker, so
         // for a 1x1 cell the offset is (0.5, 0.5).
-        input = tilemap.CellToWorld(position);
-        input += tilemap.cellSize / 2;
+        cityPosition = tilemap.CellToWorld(position);
+        cityPosition += tilemap.cellSize / 2;
 
         // The escape menu stays off until NameCity finishes the naming step and turns it back on.
         esc.enabled = false;
         updatedTile.CityIndex = true;
 
-        GameObject city1 = Instantiate(city, input, Quaternion.identity);
-        city1.transform.SetParent(markers.transform, true);
+        GameObject cityObject = Instantiate(city, cityPosition, Quaternion.identity);
+        cityObject.transform.SetParent(markers.transform, true);
         nameCity.SetActive(true);
 
         // Clears the brush's nation so that painting stops while the name prompt is open.
@@ -77,7 +77,7 @@ public class MapController : MonoBehaviour
         // Adding the cell here makes Update start protecting around this fort from the next frame
         // on.
         fortLocations.Add(position);
-        GameObject fortNameLocation = city1.transform.Find("Canvas").transform.Find("City Name").gameObject;
+        GameObject fortNameLocation = cityObject.transform.Find("Canvas").transform.Find("City Name").gameObject;
         // NameCity writes into this label, so PlaceCity must run before NameCity.
         fortName = fortNameLocation.gameObject.GetComponent<TextMeshProUGUI>();
         // Selection is paused here and restarted by NameCity through brush.currCoroutine.
@@ -220,8 +220,8 @@ public class MapController : MonoBehaviour
             cityObject.transform.SetParent(markers.transform, true);
 
             GameObject fortText = cityObject.transform.Find("Canvas").transform.Find("City Name").gameObject;
-            TMP_Text textG = fortText.gameObject.GetComponent<TextMeshProUGUI>();
-            textG.text = addFort.name;
+            TMP_Text cityNameText = fortText.gameObject.GetComponent<TextMeshProUGUI>();
+            cityNameText.text = addFort.name;
         }
 
         // The kingdom and origin lists are replaced, not appended to, so index 0 in the save stays
@@ -334,10 +334,10 @@ public class MapController : MonoBehaviour
         foreach (var tile in tileDataDict)
         {
             var position = tile.Key;
-            var TileData = tile.Value;
-            if (TileData.kingdomIndex == kingdomIndex)
+            var tileData = tile.Value;
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                TileData.tileColor = tileColor; // access TileData for tile color updates
+                tileData.tileColor = tileColor; // access TileData for tile color updates
                 tilemap.SetColor(position, tileColor); // visual update
             }
         }
@@ -349,7 +349,7 @@ public class MapController : MonoBehaviour
         nameCity.SetActive(false);
         // This stores the centred world position from the last PlaceCity, not the cell position,
         // and the loader later instantiates markers at this location.
-        forts.Add(new Forts { location = input, name = fortName.text });
+        forts.Add(new Forts { location = cityPosition, name = fortName.text });
         
         // Clears the field so the next city prompt starts empty.
         cityNameInput.text = null;

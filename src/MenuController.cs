@@ -175,7 +175,7 @@ public class MenuController : MonoBehaviour
 		}
 		if (isSaving)
 		{
-			save.ch();
+			save.SaveGame();
 			isSaving = false;
 		}
 		if (isCitying)
